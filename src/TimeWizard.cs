@@ -2,7 +2,6 @@ using UnityEngine;
 using TMPro;
 using System;
 using UnityEngine.SceneManagement;
-using UnityEngine.SocialPlatforms;
 
 public class TimeWizard : MonoBehaviour
 {
