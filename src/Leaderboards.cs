@@ -9,10 +9,11 @@ using SimpleJSON;
 public class Leaderboards : MonoBehaviour
 {
     public TMP_Text txt;
+    public string server = "https://leaderboard.example";
 
     public void GetLeaderboard()
     {
-        StartCoroutine(GetWebData("https://leaderboard.example/best"));
+        StartCoroutine(GetWebData(server + "/best"));
         // The header is written at once. The entries are appended later, when the request
         // completes.
         txt.text = "Noobs that are still better than you\n\t";
@@ -22,7 +23,7 @@ public class Leaderboards : MonoBehaviour
     {
         // The name is escaped so spaces or slashes cannot change the path, and a null name becomes
         // empty.
-        StartCoroutine(PostWebData("https://leaderboard.example/post/" + Uri.EscapeDataString(username ?? "") + "/" + ms));
+        StartCoroutine(PostWebData(server + "/post/" + Uri.EscapeDataString(username ?? "") + "/" + ms));
     }
 
     IEnumerator PostWebData(string address)
