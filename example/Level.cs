@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.SceneManagement;
 
-// Does the engine's part: lays out the level as the editor would, and plays a round of it for each name given.
+// Does the engine's part: lays out the level and plays a round for each name given.
 public static class Level
 {
     public const float step = 1 / 64f;
@@ -15,7 +15,7 @@ public static class Level
     public static TimeWizard wizard;
     public static Leaderboards leaderboards;
 
-    // Sets a field as the inspector does, a private [SerializeField] one too.
+    // Sets a field as the inspector does.
     static void Set(object script, string field, object value) =>
         script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(script, value);
 
@@ -126,7 +126,7 @@ public static class Level
             lever.GetComponent<HingeJoint2D>().jointAngle = 75;
             trapdoor.GetComponent<HledaSeDory>().SwitchOpen();
             Play(128);
-            Console.WriteLine($"lever turned: door at {door.transform.position} scaled {door.transform.localScale}; trapdoor {trapdoor.transform.position} {trapdoor.transform.localScale}");
+            Console.WriteLine($"lever: door {door.transform.position} {door.transform.localScale}, trapdoor {trapdoor.transform.position} {trapdoor.transform.localScale}");
             Touch(peepee, hazard);
             Touch(poopoo, hazard);
             Console.WriteLine($"hazard: triggers {peepee.GetComponent<Animator>().trigger}, {body.GetComponent<Animator>().trigger}");
@@ -138,7 +138,7 @@ public static class Level
                 Touch(peepee, taken);
                 Touch(peepee, goal, "OnTriggerStay2D");
                 Touch(poopoo, goal, "OnTriggerStay2D");
-                Console.WriteLine($"{GameObject.FindGameObjectsWithTag("coin").Length} coins left, goal: peepee there {peepee.activeSelf}, poopoo {poopoo.activeSelf}, timer {time.text}, name entry {nameEntry.activeSelf}");
+                Console.WriteLine($"{GameObject.FindGameObjectsWithTag("coin").Length} coins left, goal: peepee shown {peepee.activeSelf}, poopoo {poopoo.activeSelf}, timer {time.text}, name entry {nameEntry.activeSelf}");
             }
             Play(1);
             Console.WriteLine("board a frame later:\n\t" + board.text);

@@ -1,6 +1,6 @@
 using UnityEngine.InputSystem;
 
-// The players' input actions; in Unity this class is generated from the input actions asset.
+// The players' input actions; in Unity, generated from the input actions asset.
 public class Aktiony
 {
     public readonly PeePeeActions PeePee = new PeePeeActions();
@@ -12,6 +12,7 @@ public class Aktiony
         public readonly InputAction Peement = new InputAction("<Keyboard>/d", "<Keyboard>/a");
 
         public void Enable() { Hop.Enable(); Peement.Enable(); }
+        public void Disable() { Hop.Disable(); Peement.Disable(); }
     }
 
     public class PooPooActions
@@ -20,5 +21,6 @@ public class Aktiony
         public readonly InputAction Poopment = new InputAction("<Keyboard>/rightArrow", "<Keyboard>/leftArrow");
 
         public void Enable() { Hop.Enable(); Poopment.Enable(); }
+        public void Disable() { Hop.Disable(); Poopment.Disable(); }
     }
 }

@@ -24,6 +24,11 @@ public class peepeeMovement : MonoBehaviour
         peepeeAktiony.PeePee.Hop.performed += Hop;
     }
 
+    private void OnDestroy()
+    {
+        peepeeAktiony.PeePee.Disable();
+    }
+
     private void FixedUpdate()
     {
         var peeement = peepeeAktiony.PeePee.Peement.ReadValue<float>();

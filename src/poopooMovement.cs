@@ -26,6 +26,11 @@ public class poopooMovement : MonoBehaviour
         poopooAktiony.PooPoo.Hop.performed += Hop;
     }
 
+    private void OnDestroy()
+    {
+        poopooAktiony.PooPoo.Disable();
+    }
+
     private void FixedUpdate()
     {
         var poopment = poopooAktiony.PooPoo.Poopment.ReadValue<float>();

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input System: keyboard keys that the host presses, and actions bound to them.
+// Stand-in for Unity's Input System: keyboard keys that the host presses.
 using System;
 using System.Collections.Generic;
 
@@ -13,7 +13,6 @@ public class InputAction
 
     public event Action<CallbackContext> performed;
 
-    // A button, or a 1D axis from the negative key (-1) to the positive one (+1).
     public InputAction(string positive, string negative = null)
     {
         this.positive = positive;
@@ -23,9 +22,11 @@ public class InputAction
 
     public void Enable() => enabled = true;
 
+    public void Disable() => enabled = false;
+
     public T ReadValue<T>() => (T)(object)(!enabled ? 0f : held.Contains(positive) ? 1f : held.Contains(negative) ? -1f : 0f);
 
-    // Host side: a key by its binding path, such as "<Keyboard>/d".
+    // Host side: a key by its binding path.
     public static void Press(string path)
     {
         held.Add(path);

@@ -1,4 +1,4 @@
-// Stand-in for the leaderboard server: an HttpListener on localhost that keeps the times in memory.
+// Stand-in for the leaderboard server: in memory, on localhost.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -15,7 +15,6 @@ public class LeaderboardServer
     readonly List<(string name, double ms)> times = new();
     public readonly string address;
 
-    // Starts on a free port of localhost.
     public LeaderboardServer()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);

@@ -1,4 +1,4 @@
-// Stand-in for UnityWebRequest: the request goes over HTTP through HttpClient when it is sent.
+// Stand-in for UnityWebRequest, over HttpClient.
 using System.Net.Http;
 
 namespace UnityEngine.Networking;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's scene manager: loading a scene makes it anew with what the host registered for its name.
+// Stand-in for Unity's scene manager.
 using System;
 using System.Collections.Generic;
 
@@ -21,7 +21,7 @@ public static class SceneManager
 
     public static void LoadScene(string name)
     {
-        GameObject.scene.Clear();
+        foreach (var made in GameObject.scene.ToArray()) Object.Destroy(made);
         MonoBehaviour.routines.Clear();
         active.name = name;
         builders[name]();

@@ -1,4 +1,4 @@
-// Stand-in for TextMeshPro: a text and an input field that hold their text, with no drawing.
+// Stand-in for TextMeshPro, with no drawing.
 namespace TMPro;
 
 public class TMP_Text : UnityEngine.Component

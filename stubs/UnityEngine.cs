@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: objects, the frame loop that the host calls, plain maths and box physics, no drawing.
+// Stand-in for the Unity engine: the host plays the frames; box physics, no drawing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +9,11 @@ namespace UnityEngine;
 
 public class Object
 {
-    public static void Destroy(Object obj) => GameObject.scene.Remove(obj as GameObject);
+    public static void Destroy(Object obj)
+    {
+        GameObject.scene.Remove(obj as GameObject);
+        foreach (var script in (obj as GameObject).components.OfType<MonoBehaviour>().Where(s => s.started)) script.Call("OnDestroy");
+    }
 
     public static T FindObjectOfType<T>() => GameObject.Active().OfType<T>().FirstOrDefault();
 }
@@ -32,8 +36,6 @@ public class GameObject : Object
     internal static Component[] Active() => scene.Where(g => g.activeSelf).SelectMany(g => g.components).ToArray();
 
     public void SetActive(bool value) => activeSelf = value;
-
-    public bool CompareTag(string tag) => this.tag == tag;
 
     public T AddComponent<T>() where T : Component, new()
     {
@@ -59,7 +61,7 @@ public class Component : Object
 
     public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-    public bool CompareTag(string tag) => gameObject.CompareTag(tag);
+    public bool CompareTag(string tag) => gameObject.tag == tag;
 }
 
 public class Transform : Component
@@ -72,7 +74,7 @@ public class Transform : Component
 public class MonoBehaviour : Component
 {
     internal static readonly List<IEnumerator> routines = new();
-    bool started;
+    internal bool started;
 
     public void StartCoroutine(IEnumerator routine)
     {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Level;
 
-// One class, as the scene and the keyboard are shared; each test starts on a new level after a frame.
+// One class, as the scene and the keyboard are shared.
 public class LevelTests
 {
     const string header = "Noobs that are still better than you\n\t";
@@ -64,8 +64,12 @@ public class LevelTests
         Touch(poopoo, hazard);
         Assert.Equal("dead", peepee.GetComponent<Animator>().trigger);
         Assert.Equal("dead", body.GetComponent<Animator>().trigger);
+        var stale = new[] { peepee.GetComponent<Rigidbody2D>(), poopoo.GetComponent<Rigidbody2D>() };
         peepee.GetComponent<Collector>().Restart();
         Assert.Null(peepee.GetComponent<Animator>().trigger);
+        Hold("w");
+        Hold("upArrow");
+        Assert.All(stale, rigidbody => Assert.Equal(new Vector2(), rigidbody.velocity));
     }
 
     [Fact]
