@@ -41,13 +41,13 @@ public class peepeeMovement : MonoBehaviour
     private void Hop(UnityEngine.InputSystem.InputAction.CallbackContext stejneToNepouzijuAhhahahh)
     {
         // A hop adds to the current vertical velocity, and only while grounded.
-        if(IsGroundead())
+        if(IsGrounded())
         {
             rb.velocity += Vector2.up * hopForce;
         }
     }
 
-    private bool IsGroundead()
+    private bool IsGrounded()
     {
         // These rays only draw in the Scene view and do not affect the ground check.
         Debug.DrawRay(col.bounds.center + Vector3.down * col.bounds.extents.y + new Vector3(col.bounds.extents.x, 0), Vector2.down * (col.bounds.extents.y + 0.1f));

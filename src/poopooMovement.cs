@@ -44,13 +44,13 @@ public class poopooMovement : MonoBehaviour
     {
         // The jump impulse is added to the current velocity and is allowed only when the ground
         // check passes.
-        if (IsGroundead())
+        if (IsGrounded())
         {
             rb.velocity += Vector2.up * hopForce;
         }
     }
 
-    private bool IsGroundead()
+    private bool IsGrounded()
     {
         // The debug rays are for the Scene view only. The result comes from the BoxCast below.
         Debug.DrawRay(col.bounds.center + Vector3.down * col.bounds.extents.y + new Vector3(col.bounds.extents.x, 0), Vector2.down * (col.bounds.extents.y + 0.1f));
