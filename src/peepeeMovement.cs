@@ -38,7 +38,7 @@ public class peepeeMovement : MonoBehaviour
     }
 
 
-    private void Hop(UnityEngine.InputSystem.InputAction.CallbackContext stejneToNepouzijuAhhahahh)
+    private void Hop(UnityEngine.InputSystem.InputAction.CallbackContext context)
     {
         // A hop adds to the current vertical velocity, and only while grounded.
         if(IsGrounded())

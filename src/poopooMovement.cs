@@ -40,7 +40,7 @@ public class poopooMovement : MonoBehaviour
     }
 
 
-    private void Hop(UnityEngine.InputSystem.InputAction.CallbackContext stejneToNepouzijuAhhahahh)
+    private void Hop(UnityEngine.InputSystem.InputAction.CallbackContext context)
     {
         // The jump impulse is added to the current velocity and is allowed only when the ground
         // check passes.
