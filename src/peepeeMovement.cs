@@ -31,10 +31,10 @@ public class peepeeMovement : MonoBehaviour
 
     private void FixedUpdate()
     {
-        var peeement = peepeeAktiony.PeePee.Peement.ReadValue<float>();
+        var peement = peepeeAktiony.PeePee.Peement.ReadValue<float>();
         // Adds acceleration to the existing velocity rather than setting it, and no speed cap is
         // applied here.
-        rb.velocity += Vector2.right * peespeed * peeement * Time.deltaTime;
+        rb.velocity += Vector2.right * peespeed * peement * Time.deltaTime;
     }
 
 
